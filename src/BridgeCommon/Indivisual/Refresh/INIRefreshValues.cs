@@ -255,8 +255,8 @@ namespace lorrevia.com.Bridge.Common
         //--------------------------------------------
         public bool CheckRefresh(UTCDateTime inNow)
         {
-            string LoadTime = this.doGetLoadYYYYMMDDhhmm(inNow);
-            if (this.m_LoadYYYYMMDDhhmm == LoadTime) { return false; }
+            string aLoadTime = this.doGetLoadYYYYMMDDhhmm(inNow);
+            if (this.m_LoadYYYYMMDDhhmm == aLoadTime) { return false; }
             return true;
         }
         private string doGetLoadYYYYMMDDhhmm(UTCDateTime inNow)
