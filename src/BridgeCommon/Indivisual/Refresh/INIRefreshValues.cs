@@ -291,27 +291,27 @@ namespace lorrevia.com.Bridge.Common
         }
         public bool CheckInMaintenance_OwnerID_Web(string inOwnerID)
         {
-            return this.doCheckInMaintenance_OwnerID(inOwnerID, (inMaintenande_Owner) => { return inMaintenande_Owner.InMaintenance_Web; });
+            return this.doCheckInMaintenance_OwnerID(inOwnerID, (inMaintenance_Owner) => { return inMaintenance_Owner.InMaintenance_Web; });
         }
         public bool CheckInMaintenance_OwnerID_API(string inOwnerID)
         {
-            return this.doCheckInMaintenance_OwnerID(inOwnerID, (inMaintenande_Owner) => { return inMaintenande_Owner.InMaintenance_API; });
+            return this.doCheckInMaintenance_OwnerID(inOwnerID, (inMaintenance_Owner) => { return inMaintenance_Owner.InMaintenance_API; });
         }
         public bool CheckInMaintenance_OwnerID_Agent4CU(string inOwnerID)
         {
-            return this.doCheckInMaintenance_OwnerID(inOwnerID, (inMaintenande_Owner) => { return inMaintenande_Owner.InMaintenance_Agent4CU; });
+            return this.doCheckInMaintenance_OwnerID(inOwnerID, (inMaintenance_Owner) => { return inMaintenance_Owner.InMaintenance_Agent4CU; });
         }
         public bool CheckInMaintenance_OwnerID_Condition4CU(string inOwnerID)
         {
-            return this.doCheckInMaintenance_OwnerID(inOwnerID, (inMaintenande_Owner) => { return inMaintenande_Owner.InMaintenance_Condition4CU; });
+            return this.doCheckInMaintenance_OwnerID(inOwnerID, (inMaintenance_Owner) => { return inMaintenance_Owner.InMaintenance_Condition4CU; });
         }
         public bool CheckInMaintenance_OwnerID_LB4Agent4CU(string inOwnerID)
         {
-            return this.doCheckInMaintenance_OwnerID(inOwnerID, (inMaintenande_Owner) => { return inMaintenande_Owner.InMaintenance_LB4Agent4CU; });
+            return this.doCheckInMaintenance_OwnerID(inOwnerID, (inMaintenance_Owner) => { return inMaintenance_Owner.InMaintenance_LB4Agent4CU; });
         }
         public bool CheckInMaintenance_OwnerID_Stats(string inOwnerID)
         {
-            return this.doCheckInMaintenance_OwnerID(inOwnerID, (inMaintenande_Owner) => { return inMaintenande_Owner.InMaintenance_Stats; });
+            return this.doCheckInMaintenance_OwnerID(inOwnerID, (inMaintenance_Owner) => { return inMaintenance_Owner.InMaintenance_Stats; });
         }
 
         public Maintenance_Owner GetMaintenance_OwnerID(string inOwnerID)
@@ -333,27 +333,27 @@ namespace lorrevia.com.Bridge.Common
         }
         public bool CheckInMaintenance_OwnerCD_Web(string inOwnerCD)
         {
-            return this.doCheckInMaintenance_OwnerCD(inOwnerCD, (inMaintenande_Owner) => { return inMaintenande_Owner.InMaintenance_Web; });
+            return this.doCheckInMaintenance_OwnerCD(inOwnerCD, (inMaintenance_Owner) => { return inMaintenance_Owner.InMaintenance_Web; });
         }
         public bool CheckInMaintenance_OwnerCD_API(string inOwnerCD)
         {
-            return this.doCheckInMaintenance_OwnerCD(inOwnerCD, (inMaintenande_Owner) => { return inMaintenande_Owner.InMaintenance_API; });
+            return this.doCheckInMaintenance_OwnerCD(inOwnerCD, (inMaintenance_Owner) => { return inMaintenance_Owner.InMaintenance_API; });
         }
         public bool CheckInMaintenance_OwnerCD_Agent4CU(string inOwnerCD)
         {
-            return this.doCheckInMaintenance_OwnerCD(inOwnerCD, (inMaintenande_Owner) => { return inMaintenande_Owner.InMaintenance_Agent4CU; });
+            return this.doCheckInMaintenance_OwnerCD(inOwnerCD, (inMaintenance_Owner) => { return inMaintenance_Owner.InMaintenance_Agent4CU; });
         }
         public bool CheckInMaintenance_OwnerCD_Condition4CU(string inOwnerCD)
         {
-            return this.doCheckInMaintenance_OwnerCD(inOwnerCD, (inMaintenande_Owner) => { return inMaintenande_Owner.InMaintenance_Condition4CU; });
+            return this.doCheckInMaintenance_OwnerCD(inOwnerCD, (inMaintenance_Owner) => { return inMaintenance_Owner.InMaintenance_Condition4CU; });
         }
         public bool CheckInMaintenance_OwnerCD_LB4Agent4CU(string inOwnerCD)
         {
-            return this.doCheckInMaintenance_OwnerCD(inOwnerCD, (inMaintenande_Owner) => { return inMaintenande_Owner.InMaintenance_LB4Agent4CU; });
+            return this.doCheckInMaintenance_OwnerCD(inOwnerCD, (inMaintenance_Owner) => { return inMaintenance_Owner.InMaintenance_LB4Agent4CU; });
         }
         public bool CheckInMaintenance_OwnerCD_Stats(string inOwnerCD)
         {
-            return this.doCheckInMaintenance_OwnerCD(inOwnerCD, (inMaintenande_Owner) => { return inMaintenande_Owner.InMaintenance_Stats; });
+            return this.doCheckInMaintenance_OwnerCD(inOwnerCD, (inMaintenance_Owner) => { return inMaintenance_Owner.InMaintenance_Stats; });
         }
         public Maintenance_Owner GetMaintenance_OwnerCD(string inOwnerCD)
         {
@@ -419,12 +419,12 @@ namespace lorrevia.com.Bridge.Common
         //############################################
         //削除
         //--------------------------------------------
-        private void doRemoveMaintenanceOwner(string inOwmerID)
+        private void doRemoveMaintenanceOwner(string inOwnerID)
         {
             List<Maintenance_Owner> aRemain = new List<Maintenance_Owner>();
             foreach (Maintenance_Owner aMaintenance_Owner in this.Maintenance_Owners)
             {
-                if (aMaintenance_Owner.OwnerID != inOwmerID)
+                if (aMaintenance_Owner.OwnerID != inOwnerID)
                 {
                     //残す側
                     aRemain.Add(aMaintenance_Owner);
