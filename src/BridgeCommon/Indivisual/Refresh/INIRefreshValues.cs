@@ -268,7 +268,7 @@ namespace lorrevia.com.Bridge.Common
 
 
         //=========================================================
-        ///Maintenance
+        //Maintenance
         //---------------------------------------------------------
         public Maintenance_Owner[] Maintenance_Owners { get; set; }
 
